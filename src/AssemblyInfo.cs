@@ -17,6 +17,9 @@ using System.Runtime.InteropServices;
 // COM, set the ComVisible attribute to true on that type.
 [assembly: ComVisible(false)]
 
+// The tests reach the main window's parts
+[assembly: InternalsVisibleTo("selviZa.Tests")]
+
 // The following GUID is for the ID of the typelib if this project is exposed to COM
 [assembly: Guid("48f56f48-7556-4f0e-bdfd-7717e5c21b8c")]
 

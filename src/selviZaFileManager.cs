@@ -375,7 +375,7 @@ namespace selviZa
                 if (encLen > n)		// skip bytes in phisical file
                     fs.Seek(encLen - n, SeekOrigin.Current);
 
-                bufLen = buff.Length < maxCount ? buff.Length : maxCount;		// to confirm title 50 chars
+                bufLen = Math.Min(len, buff.Length < maxCount ? buff.Length : maxCount);		// to confirm title 50 chars, without the padding
                 for (int i = 0; i < bufLen; i++)
                 {
                     if (lastParen && buff[i] == 32)

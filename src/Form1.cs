@@ -1,0 +1,168 @@
+/*
+ * The main window: the list of notes of the DB folder. On the first start, or when a folder
+ * chosen before is gone, the Setup dialog asks for the DB folder and the backup folder, which are
+ * kept in settings. The list shows the notes that pass selviZaMain.CheckFilter, with the colour
+ * icon, number, title, tags and last update of each. On close the settings are saved and
+ * PageZero is written if its filter or sort order changed.
+ */
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace selviZa
+{
+    public partial class Form1 : Form
+    {
+        /// <summary>
+        /// All note, database and device work goes through this object.
+        /// </summary>
+        internal selviZaMain NotesMain;
+        /// <summary>
+        /// WriteLog is called from the device workers as well as from the UI thread.
+        /// </summary>
+        static readonly object LogLock = new object();
+
+        public Form1()
+        {
+            InitializeComponent();
+            NotesMain = new selviZaMain(this);
+        }
+
+        /// <summary>
+        /// The folder that holds MainDB, SavedDB and the log.
+        /// </summary>
+        public string DBDir
+        {
+            get { return Properties.Settings.Default.DBDir; }
+            set { Properties.Settings.Default.DBDir = value; }
+        }
+
+        /// <summary>
+        /// The folder the database is backed up into.
+        /// </summary>
+        public string BackupDir
+        {
+            get { return Properties.Settings.Default.BackupDir; }
+            set { Properties.Settings.Default.BackupDir = value; }
+        }
+
+        /// <summary>
+        /// The working area of the screen; windows keep within it.
+        /// </summary>
+        public static Size ScreenSize
+        {
+            get { return Screen.PrimaryScreen.WorkingArea.Size; }
+        }
+
+        private void Form1_Load(object sender, EventArgs e)
+        {
+            if (!Directory.Exists(DBDir) || !Directory.Exists(BackupDir))
+            {
+                if (!RunSetup())
+                {
+                    Close();
+                    return;
+                }
+            }
+            InitializeDB();
+        }
+
+        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            Properties.Settings.Default.Save();
+            if (Directory.Exists(DBDir))
+            {
+                NotesMain.SavePageZero();
+            }
+        }
+
+        /// <summary>
+        /// Reads the DB folder again from the start and refills the list.
+        /// </summary>
+        public void InitializeDB()
+        {
+            NotesMain.ResetMain();
+            NotesMain.InitializeMain();
+            UpdateListItems();
+        }
+
+        /// <summary>
+        /// Fills the list with the notes that pass the filter; the ListViewItem.Tag of each row is
+        /// its note's file number.
+        /// </summary>
+        public void UpdateListItems()
+        {
+            listView1.BeginUpdate();
+            listView1.Items.Clear();
+            for (int i = 0; i < NotesMain.Indexes.Count; i++)
+            {
+                if (NotesMain.CheckFilter(i))
+                {
+                    IndexStruct indx = NotesMain.Indexes[i];
+                    // Color 0 to 4 picks the White, Red, Blue, Yellow or Green icon.
+                    ListViewItem lvi = new ListViewItem(indx.FileNumber.ToString(), indx.Color);
+                    lvi.SubItems.Add(indx.Title);
+                    lvi.SubItems.Add(NotesMain.ListTags(indx.Tag));
+                    lvi.SubItems.Add(selviZaMain.Epoch2DateTime(indx.LastUpdate).ToLocalTime().ToString());
+                    lvi.Tag = (int)indx.FileNumber;
+                    listView1.Items.Add(lvi);
+                }
+            }
+            listView1.EndUpdate();
+            toolStripStatusLabel1.Text = NotesMain.FilterStatus();
+        }
+
+        /// <summary>
+        /// Appends a line to selviZa.log in the DB folder; level 0 is information, 1 an error.
+        /// </summary>
+        public void WriteLog(int level, string text)
+        {
+            string line = string.Format("{0:yyyy-MM-dd HH:mm:ss} {1} {2}{3}",
+                DateTime.Now, (0 == level) ? "INFO " : "ERROR", text, Environment.NewLine);
+            lock (LogLock)
+            {
+                File.AppendAllText(Path.Combine(DBDir, "selviZa.log"), line);
+            }
+        }
+
+        /// <summary>
+        /// Takes a tag bit off the notes of the open editors.
+        /// </summary>
+        public void DeleteTagEntryFromOpenedEditor(ushort tagbit)
+        {
+        }
+
+        /// <summary>
+        /// Asks for the DB folder and the backup folder and keeps them in settings; false when the
+        /// user cancels.
+        /// </summary>
+        private bool RunSetup()
+        {
+            SetupDialog dlg = new SetupDialog(DBDir, BackupDir);
+            if (DialogResult.OK != dlg.ShowDialog(this))
+            {
+                return false;
+            }
+            DBDir = dlg.DBDir;
+            BackupDir = dlg.BackupDir;
+            Properties.Settings.Default.Save();
+            return true;
+        }
+
+        private void setupToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            NotesMain.SavePageZero();
+            if (RunSetup())
+            {
+                InitializeDB();
+            }
+        }
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using selviZa;
+using Xunit;
+
+namespace selviZa.Tests
+{
+    public class StartTests
+    {
+        static readonly string[] MagicWords = { "c(Rdu>J2", "o{sIQ+g8I", "'@*;8Ti8ymf", "aNs*T?Sza<Z2!", ",x[rzW[0n}.h^D" };
+
+        [Fact]
+        public void FirstStartMakesTheDatabaseAndTheCheckNoteThatASecondStartAccepts()
+        {
+            using (TestDB db = new TestDB())
+            {
+                Assert.True(File.Exists(Path.Combine(db.MainDB, "ptsnc00000.db")));
+                db.Main.SavePageZero();     // as the window's close does
+                Assert.True(File.Exists(Path.Combine(db.MainDB, "ptsne00000.db")));
+                Assert.Empty(db.Form.listView1.Items);
+
+                db.Start();
+                selviZaNote check = null;
+                db.Main.FileManager.GetRealPageZero(ref check);
+                Assert.Equal(1, check.SecurityFlag & 1);
+                Assert.Contains(check.Text, MagicWords);
+                Assert.Equal(3, db.Main.PageZero.DBVersion);
+            }
+        }
+
+        [Fact]
+        public void SavedNotesComeBackAfterANewStartEncryptedOnDiskWithTheirTitles()
+        {
+            using (TestDB db = new TestDB())
+            {
+                db.Save(0, "Shopping\u2029milk and bread", 2, 1);
+                db.Save(0, "Other");
+                db.Start();
+
+                Assert.Equal(2, db.Main.GetMaxFileNumber());
+                Assert.Equal("Shopping", db.Main.Indexes[0].Title);
+                Assert.Equal("Other", db.Main.Indexes[1].Title);
+                Assert.Equal(2, db.Main.Indexes[0].Color);
+                Assert.Equal("Shopping\u2029milk and bread", db.Main.GetText(1));
+                Assert.Equal(new[] { "1", "2" }, db.Form.listView1.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text));
+
+                byte[] raw = File.ReadAllBytes(Path.Combine(db.MainDB, "ptsnc00000.db"));
+                string plain = Encoding.Unicode.GetString(Encoding.Unicode.GetBytes("milk"));
+                Assert.DoesNotContain(plain, Encoding.Unicode.GetString(raw));
+                Assert.DoesNotContain(plain, Encoding.Unicode.GetString(raw, 1, raw.Length - 1));
+            }
+        }
+
+        [Fact]
+        public void LogKeepsWhatTheRetriesReport()
+        {
+            using (TestDB db = new TestDB())
+            {
+                db.Main.WriteLog("ReadLockFile SER=1 PATH=x");
+                string log = File.ReadAllText(Path.Combine(db.DBDir, "selviZa.log"));
+                Assert.Contains("INFO  ReadLockFile SER=1 PATH=x", log);
+            }
+        }
+    }
+}
