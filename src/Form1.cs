@@ -23,6 +23,10 @@ namespace selviZa
         /// WriteLog is called from the device workers as well as from the UI thread.
         /// </summary>
         static readonly object LogLock = new object();
+        /// <summary>
+        /// The open note editors; each removes itself when it closes.
+        /// </summary>
+        internal List<NoteEditor> Editors = new List<NoteEditor>();
 
         public Form1()
         {
@@ -132,6 +136,131 @@ namespace selviZa
         /// </summary>
         public void DeleteTagEntryFromOpenedEditor(ushort tagbit)
         {
+            foreach (NoteEditor editor in Editors)
+            {
+                editor.DeleteTag(tagbit);
+            }
+        }
+
+        /// <summary>
+        /// Shows the editor of the note filenum, or of a new note when filenum is 0.
+        /// </summary>
+        internal NoteEditor OpenEditor(int filenum)
+        {
+            NoteEditor editor = FindEditor(filenum);
+            if (null == editor || 0 == filenum)
+            {
+                editor = new NoteEditor(this, NotesMain, filenum);
+                Editors.Add(editor);
+                editor.Show(this);
+            }
+            editor.Activate();
+            return editor;
+        }
+
+        private NoteEditor FindEditor(int filenum)
+        {
+            return Editors.Find(editor => editor.Note.FileNumber == filenum);
+        }
+
+        /// <summary>
+        /// The file numbers of the selected rows.
+        /// </summary>
+        private List<int> SelectedNotes()
+        {
+            List<int> filenums = new List<int>();
+            foreach (ListViewItem lvi in listView1.SelectedItems)
+            {
+                filenums.Add((int)lvi.Tag);
+            }
+            return filenums;
+        }
+
+        /// <summary>
+        /// Deletes the notes and closes their editors without asking.
+        /// </summary>
+        internal void DeleteNotes(List<int> filenums)
+        {
+            foreach (int filenum in filenums)
+            {
+                NoteEditor editor = FindEditor(filenum);
+                if (null != editor)
+                {
+                    editor.CloseWithoutSaving();
+                }
+                NotesMain.GetText(filenum);
+                NotesMain.DeleteNote();
+            }
+            UpdateListItems();
+        }
+
+        /// <summary>
+        /// Saves the copy from the undo buffer as the note's new content.
+        /// </summary>
+        internal void UndoNote(selviZaNote undo)
+        {
+            NotesMain.SaveNote(undo, true);
+            UpdateListItems();
+        }
+
+        private void newToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenEditor(0);
+        }
+
+        private void openToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            foreach (int filenum in SelectedNotes())
+            {
+                OpenEditor(filenum);
+            }
+        }
+
+        private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            List<int> filenums = SelectedNotes();
+            if (0 == filenums.Count)
+            {
+                return;
+            }
+            string title = listView1.SelectedItems[0].SubItems[1].Text;
+            string msg = (1 == filenums.Count) ? string.Format(Properties.Resources.MsgDeleteNote, title)
+                                               : string.Format(Properties.Resources.MsgDeleteNote2, filenums.Count);
+            if (DialogResult.OK != MessageBox.Show(msg, Properties.Resources.TitleDelete,
+                MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
+            {
+                return;
+            }
+            for (int i = filenums.Count - 1; 0 <= i; i--)
+            {
+                NoteEditor editor = FindEditor(filenums[i]);
+                if (null != editor && DialogResult.OK != MessageBox.Show(
+                    string.Format(Properties.Resources.MsgDeleteNote3, NotesMain.Indexes[filenums[i] - 1].Title),
+                    Properties.Resources.TitleDelete, MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
+                {
+                    filenums.RemoveAt(i);
+                }
+            }
+            DeleteNotes(filenums);
+        }
+
+        private void undoToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            List<int> filenums = SelectedNotes();
+            selviZaNote undo = (1 == filenums.Count) ? NotesMain.GetUndoBuffer(filenums[0]) : null;
+            if (null != undo && DialogResult.OK == MessageBox.Show(Properties.Resources.MsgUndo,
+                Properties.Resources.TitleUndo, MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
+            {
+                UndoNote(undo);
+            }
+        }
+
+        private void tagsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            TagsList tlist = new TagsList();
+            tlist.SetTagsData(0, NotesMain);
+            tlist.ShowDialog(this);
+            UpdateListItems();
         }
 
         /// <summary>
