@@ -98,24 +98,86 @@ namespace selviZa
         /// </summary>
         public void UpdateListItems()
         {
-            listView1.BeginUpdate();
-            listView1.Items.Clear();
+            List<IndexStruct> notes = new List<IndexStruct>();
             for (int i = 0; i < NotesMain.Indexes.Count; i++)
             {
                 if (NotesMain.CheckFilter(i))
                 {
-                    IndexStruct indx = NotesMain.Indexes[i];
-                    // Color 0 to 4 picks the White, Red, Blue, Yellow or Green icon.
-                    ListViewItem lvi = new ListViewItem(indx.FileNumber.ToString(), indx.Color);
-                    lvi.SubItems.Add(indx.Title);
-                    lvi.SubItems.Add(NotesMain.ListTags(indx.Tag));
-                    lvi.SubItems.Add(selviZaMain.Epoch2DateTime(indx.LastUpdate).ToLocalTime().ToString());
-                    lvi.Tag = (int)indx.FileNumber;
-                    listView1.Items.Add(lvi);
+                    notes.Add(NotesMain.Indexes[i]);
                 }
+            }
+            notes.Sort(CompareNotes);
+
+            listView1.BeginUpdate();
+            listView1.Items.Clear();
+            foreach (IndexStruct indx in notes)
+            {
+                // Color 0 to 4 picks the White, Red, Blue, Yellow or Green icon.
+                ListViewItem lvi = new ListViewItem(indx.FileNumber.ToString(), indx.Color);
+                lvi.SubItems.Add(indx.Title);
+                lvi.SubItems.Add(NotesMain.ListTags(indx.Tag));
+                lvi.SubItems.Add(selviZaMain.Epoch2DateTime(indx.LastUpdate).ToLocalTime().ToString());
+                lvi.Tag = (int)indx.FileNumber;
+                listView1.Items.Add(lvi);
             }
             listView1.EndUpdate();
             toolStripStatusLabel1.Text = NotesMain.FilterStatus();
+        }
+
+        /// <summary>
+        /// Orders two notes by the column PageZero.SortOption.SortKey names, then by number;
+        /// SortOrder 1 turns the order.
+        /// </summary>
+        private int CompareNotes(IndexStruct x, IndexStruct y)
+        {
+            int ret = 0;
+            switch (NotesMain.PageZero.SortOption.SortKey)
+            {
+                case 1:
+                    ret = string.Compare(x.Title, y.Title, StringComparison.CurrentCultureIgnoreCase);
+                    break;
+                case 2:
+                    ret = string.Compare(NotesMain.ListTags(x.Tag), NotesMain.ListTags(y.Tag), StringComparison.CurrentCultureIgnoreCase);
+                    break;
+                case 3:
+                    ret = x.LastUpdate.CompareTo(y.LastUpdate);
+                    break;
+            }
+            if (0 == ret)
+            {
+                ret = x.FileNumber.CompareTo(y.FileNumber);
+            }
+            return (1 == NotesMain.PageZero.SortOption.SortOrder) ? -ret : ret;
+        }
+
+        /// <summary>
+        /// Sorts by the column; the same column again turns the order.
+        /// </summary>
+        internal void SortBy(int column)
+        {
+            if (column == NotesMain.PageZero.SortOption.SortKey)
+            {
+                NotesMain.PageZero.SortOption.SortOrder = 1 - NotesMain.PageZero.SortOption.SortOrder;
+            }
+            else
+            {
+                NotesMain.PageZero.SortOption.SortKey = column;
+                NotesMain.PageZero.SortOption.SortOrder = 0;
+            }
+            UpdateListItems();
+        }
+
+        private void listView1_ColumnClick(object sender, ColumnClickEventArgs e)
+        {
+            SortBy(e.Column);
+        }
+
+        private void filterToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (DialogResult.OK == new FilterDialog(NotesMain).ShowDialog(this))
+            {
+                UpdateListItems();
+            }
         }
 
         /// <summary>
