@@ -351,6 +351,11 @@ namespace selviZa
             }
         }
 
+        private void databaseToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new DBUtility(this, NotesMain).ShowDialog(this);
+        }
+
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();

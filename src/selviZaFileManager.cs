@@ -808,6 +808,7 @@ namespace selviZa
             {
                 if (null != fs)
                     fs.Close();
+                ResetNotesCache();      // the cache holds the backup's notes, not the main DB's
             }
         }
         //get current max file number saved in saved database
@@ -836,6 +837,7 @@ namespace selviZa
                         break;
                     }
                 }
+                ResetNotesCache();      // the cache holds the saved DB's notes, not the main DB's
             }
             return (nfn);
         }
