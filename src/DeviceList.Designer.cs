@@ -92,7 +92,7 @@ namespace selviZa
             this.ResumeLayout(false);
         }
 
-        private System.Windows.Forms.ListView listView1;
+        internal System.Windows.Forms.ListView listView1;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.ColumnHeader columnHeader3;

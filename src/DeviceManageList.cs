@@ -505,6 +505,8 @@ namespace selviZa
                                 {
                                     toolStripProgressBar1.Visible = false;
                                     toolStripStatusLabel1.Text = "";
+                                    // the copy wrote the sync bits into the notes
+                                    NotesMain.InitializeDB();
                                     UpdateDeviceList();
                                 }));
                         }

@@ -356,6 +356,25 @@ namespace selviZa
             new DBUtility(this, NotesMain).ShowDialog(this);
         }
 
+        private void deviceManagerToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            new DeviceManageList(NotesMain).ShowDialog(this);
+        }
+
+        /// <summary>
+        /// Opens the device manager, which syncs at once with the one registered device that is
+        /// connected; with none or several it only opens.
+        /// </summary>
+        private void syncToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            NotesMain.GetDeviceList();
+            int indx = NotesMain.FindSyncDevice();
+            NotesMain.CloseDeviceManager();
+            DeviceManageList devlist = new DeviceManageList(NotesMain);
+            devlist.SyncIndex = indx;
+            devlist.ShowDialog(this);
+        }
+
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Close();

@@ -400,6 +400,8 @@ namespace selviZa{
 								null); // pSearch
 			if (rc != 0){
 				msg = "CONAGetFolderInfo error. RC=";
+			} else {
+				result = true;
 			}
 		}
 

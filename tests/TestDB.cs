@@ -35,6 +35,14 @@ namespace selviZa.Tests
         public void Start()
         {
             Form = new Form1();
+            InitializeDB();
+        }
+
+        /// <summary>
+        /// Reads this DB folder again; the folders are settings, shared by every TestDB.
+        /// </summary>
+        public void InitializeDB()
+        {
             Form.DBDir = DBDir;
             Form.BackupDir = BackupDir;
             Form.InitializeDB();
