@@ -76,7 +76,8 @@ namespace selviZa
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             Properties.Settings.Default.Save();
-            if (Directory.Exists(DBDir))
+            // no DB was read when the first Setup was cancelled
+            if (null != NotesMain.FileManager.DBDir)
             {
                 NotesMain.SavePageZero();
             }
@@ -89,6 +90,7 @@ namespace selviZa
         {
             NotesMain.ResetMain();
             NotesMain.InitializeMain();
+            NotesMain.SavePageZero();   // a new DB gets its page zero
             UpdateListItems();
         }
 

@@ -9,11 +9,6 @@ namespace selviZa.Tests
 {
     public class DBUtilityTests
     {
-        static string[] Titles(TestDB db)
-        {
-            return db.Form.listView1.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
-        }
-
         static DBStatus[] Status(TestDB db)
         {
             DBStatus[] dbstat = new DBStatus[2];
@@ -111,13 +106,13 @@ namespace selviZa.Tests
             {
                 string backupfn = Backup(db);
                 db.Form.DeleteNotes(new System.Collections.Generic.List<int> { 2 });
-                Assert.Equal(new[] { "one", "three" }, Titles(db));
+                Assert.Equal(new[] { "one", "three" }, db.Titles());
 
                 db.Main.FileManager.RestoreDB(backupfn);
-                Assert.Equal(new[] { "one", "two", "three" }, Titles(db));
+                Assert.Equal(new[] { "one", "two", "three" }, db.Titles());
                 Assert.True(db.Main.FileManager.CheckDBExists(1));
                 db.Start();
-                Assert.Equal(new[] { "one", "two", "three" }, Titles(db));
+                Assert.Equal(new[] { "one", "two", "three" }, db.Titles());
             }
         }
 
@@ -129,7 +124,7 @@ namespace selviZa.Tests
                 string damaged = Damaged(Backup(db));
                 db.Save(0, "four");
                 Assert.ThrowsAny<SystemException>(() => db.Main.FileManager.RestoreDB(damaged));
-                Assert.Equal(new[] { "one", "two", "three", "four" }, Titles(db));
+                Assert.Equal(new[] { "one", "two", "three", "four" }, db.Titles());
                 Assert.False(db.Main.FileManager.CheckDBExists(1));
             }
         }
@@ -161,7 +156,7 @@ namespace selviZa.Tests
 
                 db.Main.FileManager.GetbackSavedDB();
                 db.Form.InitializeDB();
-                Assert.Equal(new[] { "one", "two", "three", "four" }, Titles(db));
+                Assert.Equal(new[] { "one", "two", "three", "four" }, db.Titles());
                 Assert.False(db.Main.FileManager.CheckDBExists(1));
             }
         }

@@ -11,11 +11,6 @@ namespace selviZa.Tests
 {
     public class DeviceTests
     {
-        static string[] Titles(TestDB db)
-        {
-            return db.Form.listView1.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
-        }
-
         static string PageZeroOf(string device)
         {
             return Encoding.Unicode.GetString(File.ReadAllBytes(Path.Combine(DeviceDB(device), "ptsne00000.db")));
@@ -153,7 +148,7 @@ namespace selviZa.Tests
                 TwoHosts(a, b, out device);
                 b.Save(0, "not kept");
                 CopyFromDevice(b);
-                Assert.Equal(new[] { "one", "two", "three" }, Titles(b));
+                Assert.Equal(new[] { "one", "two", "three" }, b.Titles());
                 Assert.Equal(new[] { "home" }, b.Main.PageZero.TagsArray);
                 Assert.Equal(Serial, Assert.Single(b.Main.PageZero.SyncInfo).DeviceSerial);
                 Assert.Equal(2, PageZeroOf(device).Split(new[] { "<HOSTNAME>" }, StringSplitOptions.None).Length - 1);
@@ -187,14 +182,14 @@ namespace selviZa.Tests
                 stat = SyncCount(a);
                 Assert.Equal(new[] { 1, 1, 1, 1, 1, 0 }, new[] { stat.DevMod, stat.HostMod, stat.HostAdd, stat.HostDel, stat.TagHost, stat.Conflict });
                 SyncWrite(a);
-                Assert.Equal(new[] { "one on A", "two on B", "four on B" }, Titles(a));
+                Assert.Equal(new[] { "one on A", "two on B", "four on B" }, a.Titles());
                 Assert.Equal("house", a.Main.ListTags(1));
                 Rebuild(device);
 
                 b.InitializeDB();
                 SyncCount(b);
                 SyncWrite(b);
-                Assert.Equal(new[] { "one on A", "two on B", "four on B" }, Titles(b));
+                Assert.Equal(new[] { "one on A", "two on B", "four on B" }, b.Titles());
             }
         }
 

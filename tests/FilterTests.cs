@@ -8,11 +8,6 @@ namespace selviZa.Tests
 {
     public class FilterTests
     {
-        static string[] Titles(TestDB db)
-        {
-            return db.Form.listView1.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
-        }
-
         static int[] Passing(TestDB db)
         {
             return Enumerable.Range(0, db.Main.Indexes.Count).Where(db.Main.CheckFilter).Select(i => i + 1).ToArray();
@@ -98,12 +93,12 @@ namespace selviZa.Tests
                 dlg.textTitle.Text = " milk ";
                 dlg.Apply();
                 db.Form.UpdateListItems();
-                Assert.Equal(new[] { "Milk" }, Titles(db));
+                Assert.Equal(new[] { "Milk" }, db.Titles());
                 Assert.Equal("Tags / Title ", db.Form.toolStripStatusLabel1.Text);
 
                 db.Main.SavePageZero();     // as the window's close does
                 db.Start();
-                Assert.Equal(new[] { "Milk" }, Titles(db));
+                Assert.Equal(new[] { "Milk" }, db.Titles());
                 Assert.Equal("milk", db.Main.PageZero.Filter.Title);
 
                 dlg = new FilterDialog(db.Main);
@@ -111,7 +106,7 @@ namespace selviZa.Tests
                 dlg.textTitle.Text = "";
                 dlg.Apply();
                 db.Form.UpdateListItems();
-                Assert.Equal(new[] { "Milk shake" }, Titles(db));
+                Assert.Equal(new[] { "Milk shake" }, db.Titles());
                 Assert.Equal("NoTag ", db.Form.toolStripStatusLabel1.Text);
             }
         }
@@ -125,18 +120,18 @@ namespace selviZa.Tests
                 db.Save(0, "a");
                 db.Save(0, "c");
                 db.Form.UpdateListItems();
-                Assert.Equal(new[] { "b", "a", "c" }, Titles(db));
+                Assert.Equal(new[] { "b", "a", "c" }, db.Titles());
 
                 db.Form.SortBy(1);
-                Assert.Equal(new[] { "a", "b", "c" }, Titles(db));
+                Assert.Equal(new[] { "a", "b", "c" }, db.Titles());
                 db.Form.SortBy(1);
-                Assert.Equal(new[] { "c", "b", "a" }, Titles(db));
+                Assert.Equal(new[] { "c", "b", "a" }, db.Titles());
 
                 db.Main.SavePageZero();
                 db.Start();
-                Assert.Equal(new[] { "c", "b", "a" }, Titles(db));
+                Assert.Equal(new[] { "c", "b", "a" }, db.Titles());
                 db.Form.SortBy(0);
-                Assert.Equal(new[] { "b", "a", "c" }, Titles(db));
+                Assert.Equal(new[] { "b", "a", "c" }, db.Titles());
             }
         }
     }

@@ -17,7 +17,6 @@ namespace selviZa.Tests
             using (TestDB db = new TestDB())
             {
                 Assert.True(File.Exists(Path.Combine(db.MainDB, "ptsnc00000.db")));
-                db.Main.SavePageZero();     // as the window's close does
                 Assert.True(File.Exists(Path.Combine(db.MainDB, "ptsne00000.db")));
                 Assert.Empty(db.Form.listView1.Items);
 

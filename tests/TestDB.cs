@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using selviZa;
 using Xunit;
 
@@ -59,6 +61,14 @@ namespace selviZa.Tests
             nt.Color = color;
             nt.Tag = tag;
             Main.SaveNote(nt, true);
+        }
+
+        /// <summary>
+        /// The titles the main window lists, in its order.
+        /// </summary>
+        public string[] Titles()
+        {
+            return Form.listView1.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
         }
 
         public void Dispose()
