@@ -84,11 +84,12 @@ namespace selviZa
         }
 
         /// <summary>
-        /// Reads the DB folder again from the start and refills the list.
+        /// Reads the DB folder again from the start, empties the undo buffer and refills the list.
         /// </summary>
         public void InitializeDB()
         {
             NotesMain.ResetMain();
+            NotesMain.ClearUndoBuffer();    // the copies belong to the folder read before
             NotesMain.InitializeMain();
             NotesMain.SavePageZero();   // a new DB gets its page zero
             UpdateListItems();

@@ -13,7 +13,7 @@ namespace selviZa
         private System.Windows.Forms.ToolStripMenuItem newTagToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem deleteTagToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem moveTagToolStripMenuItem;
-        private System.Windows.Forms.CheckedListBox checkedListBox1;
+        internal System.Windows.Forms.CheckedListBox checkedListBox1;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem closeToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem renameTagToolStripMenuItem;

@@ -1,8 +1,8 @@
 /*
  * Shows every defined label in a checked list box and checks the ones whose bit is set in a 16-bit
- * mask, then rebuilds that mask from the check marks when the window closes. SetTagsData must be
- * called before the window is activated, because activation refills the list from the main
- * object's PageZero label order (TagNumbers) and names (TagsArray). Adding, renaming, deleting and
+ * mask, then rebuilds that mask from the check marks when the window closes. SetTagsData fills the
+ * list and activation refills it, both from the main object's PageZero label order (TagNumbers)
+ * and names (TagsArray). Adding, renaming, deleting and
  * keyboard reordering all edit that shared PageZero data, then store it through WritePageZero,
  * which reports failures instead of throwing. The window width is clamped when the window opens,
  * and the size is saved to settings on close.
@@ -59,6 +59,7 @@ namespace selviZa
         {
             this.Tags = tag;
             this.NotesMain = nmain;
+            this.UpdateTagsList();
         }
 
         public ushort GetTags()

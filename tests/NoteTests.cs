@@ -93,6 +93,44 @@ namespace selviZa.Tests
         }
 
         [Fact]
+        public void UndoOffersNothingForANoteOfAnotherDBFolder()
+        {
+            using (TestDB other = new TestDB())
+            {
+                other.Save(0, "other folder");
+                using (TestDB db = new TestDB())
+                {
+                    db.Save(0, "first");
+                    db.Save(1, "second");
+                    Assert.NotNull(db.Main.GetUndoBuffer(1));
+
+                    db.Form.DBDir = other.DBDir;
+                    db.Form.InitializeDB();
+                    Assert.Null(db.Main.GetUndoBuffer(1));
+                }
+            }
+        }
+
+        [Fact]
+        public void TagsListOpensWithTheDefinedTagsAndKeepsTheNotesOnesWhenClosed()
+        {
+            using (TestDB db = new TestDB())
+            {
+                db.Main.AddTagName("home");
+                db.Main.AddTagName("work");
+                db.Main.AddTagName("urgent");
+                TagsList tlist = new TagsList();
+                tlist.SetTagsData(5, db.Main);
+                tlist.Show();
+
+                Assert.Equal(new[] { "home", "work", "urgent" }, tlist.checkedListBox1.Items.Cast<string>());
+                Assert.Equal(new[] { 0, 2 }, tlist.checkedListBox1.CheckedIndices.Cast<int>());
+                tlist.Close();
+                Assert.Equal(5, tlist.GetTags());
+            }
+        }
+
+        [Fact]
         public void DeletedTagLeavesNotesListAndOpenEditors()
         {
             using (TestDB db = new TestDB())
