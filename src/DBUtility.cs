@@ -1,5 +1,5 @@
 /*
- * The database utilities: shows the notes and the timestamp of the main and the saved database,
+ * The database utilities: shows the entries and the timestamp of the main and the saved database,
  * backs the main database up (BackupDB verifies the file it writes), tests a backup file without
  * restoring it, restores the main database from a backup (the old one moves to SavedDB), deletes
  * the main database and gets the saved one back. The status is read again after each action.
@@ -36,7 +36,7 @@ namespace selviZa
         {
             string time = (0 == stat.DBTimestamp) ? "-"
                 : selviZaMain.Epoch2DateTime(stat.DBTimestamp).ToLocalTime().ToString();
-            return stat.NumberOfEntries + " notes, " + time;
+            return stat.NumberOfEntries + " entries, " + time;
         }
 
         private bool Ask(string msg, string title)

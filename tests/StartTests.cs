@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using selviZa;
 using Xunit;
 
@@ -49,6 +50,37 @@ namespace selviZa.Tests
                 string plain = Encoding.Unicode.GetString(Encoding.Unicode.GetBytes("milk"));
                 Assert.DoesNotContain(plain, Encoding.Unicode.GetString(raw));
                 Assert.DoesNotContain(plain, Encoding.Unicode.GetString(raw, 1, raw.Length - 1));
+            }
+        }
+
+        [Fact]
+        public void SetupHandsTheChosenFoldersToTheMainWindowWhichListsTheirNotes()
+        {
+            using (TestDB other = new TestDB())
+            {
+                other.Save(0, "other folder");
+                using (TestDB db = new TestDB())
+                {
+                    // the Setup dialog is modal: the timer fills it in and presses OK
+                    Timer timer = new Timer { Interval = 50 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        SetupDialog dlg = Application.OpenForms.OfType<SetupDialog>().FirstOrDefault();
+                        if (null != dlg)
+                        {
+                            timer.Stop();
+                            dlg.Controls.Find("textBoxDBDir", true)[0].Text = other.DBDir;
+                            dlg.Controls.Find("textBoxBackupDir", true)[0].Text = other.BackupDir;
+                            ((Button)dlg.Controls.Find("buttonOK", true)[0]).PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    db.Form.setupToolStripMenuItem.PerformClick();
+
+                    Assert.Equal(other.DBDir, db.Form.DBDir);
+                    Assert.Equal(other.BackupDir, db.Form.BackupDir);
+                    Assert.Equal(new[] { "other folder" }, db.Titles());
+                }
             }
         }
 
