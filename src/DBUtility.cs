@@ -134,7 +134,6 @@ namespace selviZa
             else if (Ask(Properties.Resources.MsgGetbackSavedDB, Properties.Resources.TitleGetbaclSavedDB))
             {
                 FileManager.GetbackSavedDB();
-                NotesMain.ClearUndoBuffer();
                 MainList.InitializeDB();
             }
             UpdateStatus();
