@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using CONAStandIn;
 using selviZa;
 using Xunit;
@@ -7,8 +10,7 @@ using Xunit;
 namespace selviZa.Tests
 {
     /// <summary>
-    /// A device of the stand-in for a test, and the steps of DeviceManageList's workers, driven
-    /// without the window so that no dialog is shown.
+    /// A device of the stand-in for a test, and the jobs of the device manager's menu on it.
     /// </summary>
     public static class DeviceSteps
     {
@@ -50,110 +52,72 @@ namespace selviZa.Tests
             DeviceApp.Main(new[] { device });
         }
 
-        public static void CopyToDevice(TestDB db, int indx = 0)
+        public static void CopyToDevice(TestDB db)
         {
-            selviZaMain m = db.Main;
-            string ser = m.PageZero.SyncInfo[indx].DeviceSerial;
-            int drv = m.PageZero.SyncInfo[indx].Drive;
-            m.HostSyncMask = m.PageZero.SyncInfo[indx].BitMask;
-            Assert.True(m.ReadLockFile(ser, drv));
-            Assert.True(m.OpenDeviceManager());
-            Assert.True(m.PrepDBCopyToDev(ser, drv));
-            int total = 0;
-            while (m.DBCopyToDev(ser, drv, ref total))
-            {
-            }
-            m.DevPageZero.TagSyncStat = m.DevSyncMask;
-            m.PageZero.TagSyncStat |= m.HostSyncMask;
-            m.DevWritePageZero(ser, drv);
-            m.DevPageZero = null;
-            m.HostSyncMask = 0;
-            m.DevSyncMask = 0;
-            m.DeleteLockFile();
-            m.CloseDeviceManager();
-            m.UpdateHostSyncTime(indx);
-            db.InitializeDB();
+            RunJob(db, "fullSyncToDeviceToolStripMenuItem", true);
         }
 
-        public static void CopyFromDevice(TestDB db, int indx = 0)
+        public static void CopyFromDevice(TestDB db)
         {
-            selviZaMain m = db.Main;
-            string ser = m.PageZero.SyncInfo[indx].DeviceSerial;
-            string name = m.PageZero.SyncInfo[indx].DeviceName;
-            int drv = m.PageZero.SyncInfo[indx].Drive;
-            m.HostSyncMask = m.PageZero.SyncInfo[indx].BitMask;
-            m.DevPageZero = m.GetDevicePageZero(ser, drv);
-            Assert.False(m.DevPageZero.RebuildRequest);
-            Assert.True(m.RegistHost());
-            Assert.True(m.GetLock(ser, drv));
-            Assert.True(m.OpenDeviceManager());
-            Assert.True(m.PrepDBCopyFromDev(ser, drv, m.DevPageZero.MaxFileNumber));
-            int total = 0;
-            while (m.DBCopyFromDev(ser, drv, ref total))
-            {
-            }
-            m.DevWritePageZero(ser, drv);
-            m.DeleteLockFile();
-            m.CloseDeviceManager();
-            m.PageZero.ParsePageZero(m.DevPageZero.GetPageZero());
-            m.PageZero.SyncInfo.Clear();
-            m.RegistDevice(name, ser, drv);
-            m.PageZero.TagSyncStat = m.HostSyncMask;
-            m.UpdateHostSyncTime(0);
-            m.DevPageZero = null;
-            m.HostSyncMask = 0;
-            m.DevSyncMask = 0;
-            db.InitializeDB();
+            RunJob(db, "fullSyncFromDeviceToolStripMenuItem", true);
         }
 
         /// <summary>
-        /// The first sync pass, which counts what the second would do; it keeps the lock and the
-        /// device manager open for SyncWrite.
+        /// Sync now; hands back what the first pass found. With write false the statistics
+        /// dialog's Stop ends the sync before its second pass.
         /// </summary>
-        public static SyncStatics SyncCount(TestDB db, int indx = 0)
+        public static SyncStatics Sync(TestDB db, bool write = true)
         {
-            selviZaMain m = db.Main;
-            Assert.True(m.GetLock(m.PageZero.SyncInfo[indx].DeviceSerial, m.PageZero.SyncInfo[indx].Drive));
-            m.MaxFileNumber = m.GetMaxFileNumber();
-            Assert.True(m.OpenDeviceManager());
-            Assert.True(m.PrepDBSyncDev(indx));
-            m.TagSyncDev(0, indx);
-            for (int ret = 0; m.DBSyncDev(0, indx, ret); ret++)
-            {
-            }
-            return m.DevSyncStatics;
+            return RunJob(db, "syncNowToolStripMenuItem", write);
         }
 
         /// <summary>
-        /// The second pass after SyncCount (only when it found no conflict, whose dialog would
-        /// show), then the end of the sync.
+        /// Runs a job of the device manager's menu on the one registered device as the user does:
+        /// every message box is answered OK, and the statistics dialog, shown from the worker, is
+        /// read and answered Sync or Stop. Returns when the worker is done.
         /// </summary>
-        public static void SyncWrite(TestDB db, int indx = 0)
+        static SyncStatics RunJob(TestDB db, string item, bool write)
         {
-            selviZaMain m = db.Main;
-            m.TagSyncDev(1, indx);
-            for (int ret = 0; m.DBSyncDev(1, indx, ret); ret++)
+            // the folders are settings that every TestDB shares; the worker reads this DB again
+            db.UseFolders();
+            SyncStatics stat = new SyncStatics();
+            HashSet<Form> answered = new HashSet<Form>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
             {
+                foreach (Form dlg in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    selviZaSyncStatics statics = dlg as selviZaSyncStatics;
+                    if (!dlg.IsHandleCreated || !dlg.Visible || (null == statics && "MessageBoxForm" != dlg.GetType().Name)
+                        || !answered.Add(dlg))
+                    {
+                        continue;
+                    }
+                    if (null != statics)
+                    {
+                        stat = statics.DevSyncStats;
+                        Button button = (Button)statics.Controls.Find(write ? "buttonSync" : "buttonStop", true)[0];
+                        statics.BeginInvoke((MethodInvoker)(() => button.PerformClick()));
+                    }
+                    else
+                    {
+                        dlg.BeginInvoke((MethodInvoker)(() => dlg.DialogResult = DialogResult.OK));
+                    }
+                }
+            };
+            timer.Start();
+            DeviceManageList list = new DeviceManageList(db.Main);
+            list.Show();
+            ((ToolStripMenuItem)list.MainMenuStrip.Items["optionToolStripMenuItem"]).DropDownItems[item].PerformClick();
+            // FormClosing refuses while the worker runs
+            while (!list.IsDisposed)
+            {
+                list.Close();
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
             }
-            Assert.Equal(0, m.PostDBSync(1));
-            m.DevPageZero.TagSyncStat = m.DevSyncMask;
-            m.PageZero.TagSyncStat |= m.HostSyncMask;
-            m.DevWritePageZero(m.PageZero.SyncInfo[indx].DeviceSerial, m.PageZero.SyncInfo[indx].Drive);
-            m.DevPageZero = null;
-            m.HostSyncMask = 0;
-            m.DevSyncMask = 0;
-            m.UpdateHostSyncTime(indx);
-            SyncStop(db);
-            db.InitializeDB();
-        }
-
-        /// <summary>
-        /// Ends a sync that stops after its first pass.
-        /// </summary>
-        public static void SyncStop(TestDB db)
-        {
-            db.Main.DeleteLockFile();
-            db.Main.CloseDeviceManager();
+            timer.Stop();
+            return stat;
         }
     }
 }

@@ -170,25 +170,22 @@ namespace selviZa.Tests
                 b.Main.PageZero.TagSyncStat = 0;
                 b.Main.WritePageZero();
 
-                SyncStatics stat = SyncCount(b);
+                SyncStatics stat = Sync(b);
                 Assert.Equal(new[] { 1, 1, 1, 1, 0 }, new[] { stat.DevMod, stat.DevAdd, stat.DevDel, stat.TagDev, stat.Conflict });
-                SyncWrite(b);
                 Assert.True(File.Exists(Path.Combine(DeviceDB(device), "rebuild.idx")));
                 Assert.Contains("<REBUILD>2</REBUILD>", PageZeroOf(device));
                 Rebuild(device);
 
                 a.Save(1, "one on A");
                 a.InitializeDB();
-                stat = SyncCount(a);
+                stat = Sync(a);
                 Assert.Equal(new[] { 1, 1, 1, 1, 1, 0 }, new[] { stat.DevMod, stat.HostMod, stat.HostAdd, stat.HostDel, stat.TagHost, stat.Conflict });
-                SyncWrite(a);
                 Assert.Equal(new[] { "one on A", "two on B", "four on B" }, a.Titles());
                 Assert.Equal("house", a.Main.ListTags(1));
                 Rebuild(device);
 
                 b.InitializeDB();
-                SyncCount(b);
-                SyncWrite(b);
+                Sync(b);
                 Assert.Equal(new[] { "one on A", "two on B", "four on B" }, b.Titles());
             }
         }
@@ -260,16 +257,14 @@ namespace selviZa.Tests
                 nt.Color = 3;
                 nt.Tag = 1;
                 b.Main.SaveNote(nt, false);
-                SyncStatics stat = SyncCount(b);
+                SyncStatics stat = Sync(b);
                 Assert.Equal(1, stat.DevMod);
-                SyncWrite(b);
                 Rebuild(device);
 
                 // the same at A: the device has B's bit only, so A takes it
                 a.InitializeDB();
-                stat = SyncCount(a);
+                stat = Sync(a);
                 Assert.Equal(new[] { 0, 1 }, new[] { stat.DevMod, stat.HostMod });
-                SyncWrite(a);
                 Assert.Equal(3, a.Main.Indexes[0].Color);
                 Rebuild(device);
 
@@ -277,18 +272,16 @@ namespace selviZa.Tests
                 a.Save(2, "two on A");
                 a.Main.PageZero.TagsArray[0] = "x";
                 a.Main.PageZero.TagSyncStat = 0;
-                SyncCount(a);
-                SyncWrite(a);
+                Sync(a);
                 Rebuild(device);
                 b.InitializeDB();
                 System.Threading.Thread.Sleep(1100);
                 b.Save(2, "two on B");
                 b.Main.PageZero.TagsArray[0] = "y";
                 b.Main.PageZero.TagSyncStat = 0;
-                stat = SyncCount(b);
+                stat = Sync(b, false);
                 Assert.Equal(new[] { 1, 0, 0 }, new[] { stat.Conflict, stat.DevMod, stat.HostMod });
                 Assert.Equal(new[] { 1, 0, 0 }, new[] { stat.TagConflict, stat.TagDev, stat.TagHost });
-                SyncStop(b);
             }
         }
 

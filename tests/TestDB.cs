@@ -45,9 +45,17 @@ namespace selviZa.Tests
         /// </summary>
         public void InitializeDB()
         {
+            UseFolders();
+            Form.InitializeDB();
+        }
+
+        /// <summary>
+        /// Points the settings, which every TestDB shares, at this DB folder.
+        /// </summary>
+        public void UseFolders()
+        {
             Form.DBDir = DBDir;
             Form.BackupDir = BackupDir;
-            Form.InitializeDB();
         }
 
         /// <summary>
