@@ -1,8 +1,8 @@
 /*
  * Shows every defined label in a checked list box and checks the ones whose bit is set in a 16-bit
- * mask, then rebuilds that mask from the check marks when the window closes. SetTagsData fills the
- * list and activation refills it, both from the main object's PageZero label order (TagNumbers)
- * and names (TagsArray). Adding, renaming, deleting and
+ * mask, then rebuilds that mask from the check marks before each refill and when the window closes.
+ * SetTagsData fills the list and activation refills it, both from the main object's PageZero label
+ * order (TagNumbers) and names (TagsArray). Adding, renaming, deleting and
  * keyboard reordering all edit that shared PageZero data, then store it through WritePageZero,
  * which reports failures instead of throwing. The window width is clamped when the window opens,
  * and the size is saved to settings on close.
@@ -115,6 +115,7 @@ namespace selviZa
 
         private void TagsList_Activated(object sender, EventArgs e)
         {
+            this.SaveTagsList();
             this.UpdateTagsList();
         }
 
@@ -149,6 +150,7 @@ namespace selviZa
                 // The list is refreshed and stored only when AddTagName returns true.
                 if (NotesMain.AddTagName(tdialog.TextVal.Trim()))
                 {
+                    SaveTagsList();
                     UpdateTagsList();
                     WritePageZero();
                 }
@@ -175,10 +177,12 @@ namespace selviZa
 
                 dresult = tdialog.ShowDialog();
 
-                if (DialogResult.OK == dresult)
+                // A blank name would end the list at this label, so it is not taken.
+                if (DialogResult.OK == dresult && 0 < tdialog.TextVal.Trim().Length)
                 {
                     // Renames in place by label number, so any mask bit already set for this label
                     // still refers to it; TagSyncStat is then reset to 0 before storing.
+                    this.SaveTagsList();
                     NotesMain.PageZero.TagsArray[tagids] = tdialog.TextVal.Trim();
                     this.UpdateTagsList();
 
@@ -212,6 +216,7 @@ namespace selviZa
 
             // Passes the list position, not the label number; on false, nothing is refreshed or
             // written.
+            SaveTagsList();
             if (!NotesMain.DeleteTagEntry(index))
             {
                 return;
@@ -269,6 +274,7 @@ namespace selviZa
             {
                 int tsint;
 
+                SaveTagsList();
                 tsint = NotesMain.PageZero.TagNumbers[index];
                 NotesMain.PageZero.TagNumbers[index] = NotesMain.PageZero.TagNumbers[index - 1];
                 NotesMain.PageZero.TagNumbers[index - 1] = tsint;
@@ -288,7 +294,7 @@ namespace selviZa
 
             index = checkedListBox1.SelectedIndex;
 
-            if (index < (NotesMain.PageZero.TagNumbers.Count - 1))
+            if (0 <= index && index < (NotesMain.PageZero.TagNumbers.Count - 1))
             {
                 int tsint;
 
@@ -296,6 +302,7 @@ namespace selviZa
 
                 if (0 < NotesMain.PageZero.TagsArray[tsint].Length)
                 {
+                    SaveTagsList();
                     NotesMain.PageZero.TagNumbers[index + 1] = NotesMain.PageZero.TagNumbers[index];
                     NotesMain.PageZero.TagNumbers[index] = tsint;
 

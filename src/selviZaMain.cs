@@ -426,7 +426,8 @@ namespace selviZa
                 
                 PageZero.TagSyncStat = 0;         // always on while host
                 
-                return true;
+                // false when all 16 tags are in use
+                return (found_empty || tagcount < 16);
             } // if(found_dup == false)
             else
             {

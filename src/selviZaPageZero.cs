@@ -484,6 +484,12 @@ namespace selviZa
                     TagNumbers.RemoveAt(i);
                 }
             }
+            //a name whose number was out of range takes a free number
+            for (b = 0; b < TagsArray.Count; b++) {
+                if (!TagNumbers.Contains(b) && !used.Contains(b)) {
+                    TagNumbers.Add(b);
+                }
+            }
             used.Sort();
             for (i = 0; i < used.Count; i++) {
                 TagNumbers.Add(used[i]);

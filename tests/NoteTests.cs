@@ -130,6 +130,62 @@ namespace selviZa.Tests
             }
         }
 
+        /// <summary>
+        /// Clicks an item of the tags window's menu; the TextDialog it opens is answered OK with text.
+        /// </summary>
+        static void ClickAnswering(TagsList tlist, string item, string text)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                TextDialog dlg = Application.OpenForms.OfType<TextDialog>().FirstOrDefault(d => d.Visible);
+                if (null != dlg)
+                {
+                    timer.Stop();
+                    dlg.TextVal = text;
+                    dlg.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+            ((ToolStripMenuItem)tlist.MainMenuStrip.Items["newTagToolStripMenuItem"]).DropDownItems[item].PerformClick();
+        }
+
+        [Fact]
+        public void TagsListKeepsTheUsersChecksAndLabelsThroughRenameAndMove()
+        {
+            using (TestDB db = new TestDB())
+            {
+                db.Main.AddTagName("home");
+                db.Main.AddTagName("work");
+                db.Main.AddTagName("urgent");
+                TagsList tlist = new TagsList();
+                tlist.SetTagsData(5, db.Main);
+                tlist.Show();
+
+                // a check the user sets survives the rebuild after a rename
+                tlist.checkedListBox1.SetItemChecked(1, true);
+                tlist.checkedListBox1.SelectedIndex = 0;
+                ClickAnswering(tlist, "renameTagToolStripMenuItem", "house");
+                Assert.Equal(new[] { 0, 1, 2 }, tlist.checkedListBox1.CheckedIndices.Cast<int>());
+
+                // a blank name hides no label
+                tlist.checkedListBox1.SelectedIndex = 1;
+                ClickAnswering(tlist, "renameTagToolStripMenuItem", "  ");
+                Assert.Equal(new[] { "house", "work", "urgent" }, tlist.checkedListBox1.Items.Cast<string>());
+
+                // Down in move mode after the list was rebuilt, with nothing selected, moves nothing
+                tlist.checkedListBox1.SelectedIndex = 0;
+                ((ToolStripMenuItem)tlist.MainMenuStrip.Items["newTagToolStripMenuItem"]).DropDownItems["moveTagToolStripMenuItem"].PerformClick();
+                ClickAnswering(tlist, "renameTagToolStripMenuItem", "home");
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(tlist.checkedListBox1, new object[] { new KeyEventArgs(Keys.Down) });
+                Assert.Equal(new[] { 0, 1, 2 }, db.Main.PageZero.TagNumbers);
+
+                tlist.Close();
+                Assert.Equal(7, tlist.GetTags());
+            }
+        }
+
         [Fact]
         public void DeletedTagLeavesNotesListAndOpenEditors()
         {

@@ -52,6 +52,21 @@ namespace selviZa.Tests
         }
 
         [Fact]
+        public void TagIdOutOfRangeGivesItsNameAFreeNumber()
+        {
+            selviZaPageZero pz = new selviZaPageZero();
+            pz.ParsePageZero("");
+            pz.TagsArray.AddRange(new[] { "home", "", "work" });
+            pz.TagNumbers.AddRange(new[] { 7, 2, 1 });
+
+            selviZaPageZero back = new selviZaPageZero();
+            back.ParsePageZero(pz.GetPageZero());
+
+            Assert.Equal(new[] { 2, 0, 1 }, back.TagNumbers);
+            Assert.Contains("<NAME>work", back.GetPageZero());
+        }
+
+        [Fact]
         public void DevicePageZeroKeepsTheHostsWithTheirDBFolderAndTheRebuildRequest()
         {
             selviZaPageZero pz = new selviZaPageZero();
