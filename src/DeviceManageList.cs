@@ -177,7 +177,7 @@ namespace selviZa
                     MessageBoxButtons.OKCancel, MessageBoxIcon.Question))
                 {
                     // The device is removed by its serial, taken from column 1 of the row.
-                    Modified = NotesMain.RemoveDevice(lvi.SubItems[1].Text);
+                    Modified |= NotesMain.RemoveDevice(lvi.SubItems[1].Text);
                     UpdateDeviceList();
                 }
             }
@@ -492,13 +492,12 @@ namespace selviZa
                                 NotesMain.HostSyncMask = 0;
                                 NotesMain.DevSyncMask = 0;
                                 NotesMain.DeleteLockFile();
+                                // The host sync time for the row is updated only when the copy ran.
+                                NotesMain.UpdateHostSyncTime(indx);
                             }
                         }
 
                         NotesMain.CloseDeviceManager();
-                        // The host sync time for the row is updated once the worker is done,
-                        // whether or not the copy ran.
-                        NotesMain.UpdateHostSyncTime(indx);
                         if (IsHandleCreated)
                         {
                             this.Invoke((MethodInvoker)(() =>
@@ -522,9 +521,9 @@ namespace selviZa
         /// <summary>
         /// Replaces the host database with the device's. Before confirming, it reads the device
         /// PageZero and stops if the page is missing, has a DBError above zero or asks for a
-        /// rebuild, or if RegistHost fails. Afterwards the host PageZero is parsed from the device
-        /// copy, SyncInfo is cleared and only this device is registered again, so the list shows a
-        /// single row. That is why UpdateHostSyncTime is given index 0.
+        /// rebuild, or if RegistHost fails. Once the copy has run, the host PageZero is parsed from
+        /// the device copy, SyncInfo is cleared and only this device is registered again, so the
+        /// list shows a single row. That is why UpdateHostSyncTime is given index 0.
         /// </summary>
         private void fullSyncFromDeviceToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -616,24 +615,23 @@ namespace selviZa
                                 }
 
                                 NotesMain.DevWritePageZero(devser, drv);
+
+                                // Only once the copy ran, the host PageZero is overwritten from
+                                // the device copy. Clearing SyncInfo then drops the registrations
+                                // that came with it, and RegistDevice adds back just this device
+                                // with its drive code.
+                                NotesMain.PageZero.ParsePageZero(NotesMain.DevPageZero.GetPageZero());
+                                NotesMain.PageZero.SyncInfo.Clear();
+                                NotesMain.RegistDevice(devname, devser, drv);
+                                // The host PageZero takes HostSyncMask, which was set from this
+                                // row's BitMask before confirming.
+                                NotesMain.PageZero.TagSyncStat = NotesMain.HostSyncMask;
+                                NotesMain.UpdateHostSyncTime(0);
                             }
 
-                            // This release and the page replacement below sit inside the
-                            // OpenDeviceManager branch, so they happen only when that call
-                            // succeeds.
+                            // The lock taken by GetLock is released whether or not the copy ran.
                             NotesMain.DeleteLockFile();
                             NotesMain.CloseDeviceManager();
-
-                            // The host PageZero is overwritten from the device copy. Clearing
-                            // SyncInfo then drops the registrations that came with it, and
-                            // RegistDevice adds back just this device with its drive code.
-                            NotesMain.PageZero.ParsePageZero(NotesMain.DevPageZero.GetPageZero());
-                            NotesMain.PageZero.SyncInfo.Clear();
-                            NotesMain.RegistDevice(devname, devser, drv);
-                            // The host PageZero takes HostSyncMask, which was set from this row's
-                            // BitMask before confirming.
-                            NotesMain.PageZero.TagSyncStat = NotesMain.HostSyncMask;
-                            NotesMain.UpdateHostSyncTime(0);
 
                             NotesMain.DevPageZero = null;
                             NotesMain.HostSyncMask = 0;
@@ -649,6 +647,13 @@ namespace selviZa
                                         UpdateDeviceList();
                                     }));
                             }
+                        }
+                        else
+                        {
+                            // As in SyncNow, the lock and the manager are released also when
+                            // OpenDeviceManager fails.
+                            NotesMain.DeleteLockFile();
+                            NotesMain.CloseDeviceManager();
                         }
 
                         SyncInProgress = false;

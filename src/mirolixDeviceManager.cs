@@ -65,6 +65,9 @@ namespace selviZa{
 						Devices[i] = (CONADefinitions.CONADefinitions.CONAPI_DEVICE)Marshal.PtrToStructure(res, typeof(CONADefinitions.CONADefinitions.CONAPI_DEVICE));
 					} // end of 'for'
 				} // end of 'if rc != 0'
+				Marshal.FreeHGlobal(pD);
+			} else {
+				Devices = new CONADefinitions.CONADefinitions.CONAPI_DEVICE[0]; // none connected now
 			} // end of 'if 0 < iCount'
 			CONADeviceManagement.CONADeviceManagement.CONACloseDM(hdm);
 			if (rc != 0){
@@ -108,7 +111,7 @@ namespace selviZa{
 		} // end of CheckDeviceSerial
 		
 		public bool ReadFile(string ser, string path, string filename, out string buff, int saba){
-			int rc;
+			int rc, rc_free;
 			bool exist=false;
 			string msg="";
 			int fsHandle=0;	// File System Handle.
@@ -141,19 +144,22 @@ namespace selviZa{
 					rc = CONAFileSystem.CONAFileSystem.CONAReadFile(fsHandle, pfileInfo, ref pFilebuff, size, path);
 					if (rc != 0){
 					        msg = "CONAReadFile error. RC=" + rc;
+					} else {
+						exist = true;
+						buff = Marshal.PtrToStringUni(pFilebuff);
 					}
-					exist = true;
-					buff = Marshal.PtrToStringUni(pFilebuff);
 
-					rc = CONAFileSystem.CONAFileSystem.CONAFreeFileDataMemory(pFilebuff);
-					if (rc != 0){
-						msg = msg + " CONAFreeFileDataMemory error. RC=" + rc;
+					rc_free = CONAFileSystem.CONAFileSystem.CONAFreeFileDataMemory(pFilebuff);
+					if (rc_free != 0){
+						msg = msg + " CONAFreeFileDataMemory error. RC=" + rc_free;
+						rc = rc_free;
 					}
 
 				} // end of 'if rc != 0'
-				rc = CONAFileSystem.CONAFileSystem.CONAFreeFileInfoStructure(pfileInfo);
-				if (rc != 0){
-					msg = "CONAFreeFileInfoStructure error. RC=" + rc;
+				rc_free = CONAFileSystem.CONAFileSystem.CONAFreeFileInfoStructure(pfileInfo);
+				if (rc_free != 0){
+					msg = msg + " CONAFreeFileInfoStructure error. RC=" + rc_free;
+					rc = rc_free;
 				}
 			} // end of 'if rc != 0'
 			if (fsHandle != 0){
@@ -166,7 +172,7 @@ namespace selviZa{
 		} // end of ReadFile
 
 		public bool ReadFile(string ser, string path, string filename, out byte[] buff, int saba){
-			int rc;
+			int rc, rc_free;
 			bool exist=false;
 			string msg="";
 			int fsHandle=0;	// File System Handle.
@@ -199,20 +205,23 @@ namespace selviZa{
 					rc = CONAFileSystem.CONAFileSystem.CONAReadFile(fsHandle, pfileInfo, ref pFilebuff, size, path);
 					if (rc != 0){
 					        msg = "CONAReadFile error. RC=" + rc;
+					} else {
+						exist = true;
+
+						buff = new byte[size];
+						Marshal.Copy(pFilebuff, buff, 0, size);
 					}
-					exist = true;
 
-					buff = new byte[size];
-					Marshal.Copy(pFilebuff, buff, 0, size);
-
-					rc = CONAFileSystem.CONAFileSystem.CONAFreeFileDataMemory(pFilebuff);
-					if (rc != 0){
-						msg = msg + " CONAFreeFileDataMemory error. RC=" + rc;
+					rc_free = CONAFileSystem.CONAFileSystem.CONAFreeFileDataMemory(pFilebuff);
+					if (rc_free != 0){
+						msg = msg + " CONAFreeFileDataMemory error. RC=" + rc_free;
+						rc = rc_free;
 					}
 				} // end of 'if rc != 0'
-				rc = CONAFileSystem.CONAFileSystem.CONAFreeFileInfoStructure(pfileInfo);
-				if (rc != 0){
-					msg = "CONAFreeFileInfoStructure error. RC=" + rc;
+				rc_free = CONAFileSystem.CONAFileSystem.CONAFreeFileInfoStructure(pfileInfo);
+				if (rc_free != 0){
+					msg = msg + " CONAFreeFileInfoStructure error. RC=" + rc_free;
+					rc = rc_free;
 				}
 			} // end of 'if rc != 0'
 			if (fsHandle != 0){
@@ -226,7 +235,7 @@ namespace selviZa{
 
 
 		public void WriteFile(string ser, string path, string filename, byte[] buff){
-			int rc;
+			int rc, rc_free;
 			string msg="";
 			int fsHandle=0;	// File System Handle.
 			int res=0;	// Result.
@@ -259,14 +268,16 @@ namespace selviZa{
 					msg = "CONAWriteFile error. RC=" + rc;
 				}
 			
-				rc = CONAFileSystem.CONAFileSystem.CONAFreeFileDataMemory(pFileData);
-				if (rc != 0){
-					msg = msg + " CONAFreeFileDataMemory error. RC=" + rc;
+				rc_free = CONAFileSystem.CONAFileSystem.CONAFreeFileDataMemory(pFileData);
+				if (rc_free != 0){
+					msg = msg + " CONAFreeFileDataMemory error. RC=" + rc_free;
+					rc = rc_free;
 				}
 
-				rc = CONAFileSystem.CONAFileSystem.CONAFreeFileInfoStructure(pfileInfo);
-				if (rc != 0){
-					msg = msg + " CONAFreeFileInforStructure error RC=" + rc;
+				rc_free = CONAFileSystem.CONAFileSystem.CONAFreeFileInfoStructure(pfileInfo);
+				if (rc_free != 0){
+					msg = msg + " CONAFreeFileInforStructure error RC=" + rc_free;
+					rc = rc_free;
 				}
 			} // end of 'if rc != 0'
 			if (fsHandle != 0){
@@ -403,6 +414,7 @@ namespace selviZa{
 			} else {
 				result = true;
 			}
+			Marshal.FreeHGlobal(pFolderInfo);
 		}
 
 		if (fsHandle != 0){
@@ -540,7 +552,14 @@ namespace selviZa{
 				string filename = String.Format("ptsnc{0:D5}.db", filenum - target);
 				int loop = 7; // Maximum 7 times disk access
 				do {
-					ReadFile(ser, path, filename, out buff, roff); 
+					try {
+						ReadFile(ser, path, filename, out buff, roff);
+					} catch (SystemException) {
+						for (int i = 0; i < NumberOfCacheEntries; i++){
+							NotesCache[i].FileNumber = 0; // nothing loaded
+						}
+						throw;
+					}
 					if (buff == null){ // First time or no db file
 						return -1;
 					}

@@ -237,6 +237,7 @@ namespace selviZa.Tests
                 Assert.True(man.RenameFolder(Serial, @"\\C:\Data\Others\", "MainDB", "OldDB"));
                 Assert.False(man.RenameFolder(Serial, @"\\C:\Data\Others\", "MainDB", "OldDB"));
                 Assert.ThrowsAny<SystemException>(() => man.CheckDB(Serial, ""));
+                Assert.ThrowsAny<SystemException>(() => man.WriteFile(Serial, @"\\C:\Data\Others\MainDB\", "note.txt", new byte[] { 1 }));
                 db.Main.CloseDeviceManager();
             }
         }
