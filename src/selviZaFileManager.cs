@@ -420,7 +420,8 @@ namespace selviZa
                         b = e.GetBytes(NotesCache[i].Text);
                         length = 16 + encLen;		// fixed + variable parts
                         if (length > 65535)		// cutoff string IN BYTES NOT CHAR ONES
-                            length = 65535;		// to avoid bad count on notes 16384+
+                            length = 65534;		// to avoid bad count on notes 16384+; even, for whole chars
+                        Array.Resize(ref b, length - 16);	// only what the count holds is written
                     }
                     else
                     {
@@ -500,7 +501,9 @@ namespace selviZa
                     s = e.GetBytes(notes[i].Text);
                     length = 16 + stringLen;
                     if (length > 65535)     // cutoff string IN BYTES NOT CHAR ONES
-                        length = 65535;     // to avoid bad count on notes 16384+
+                        length = 65534;     // to avoid bad count on notes 16384+; even, for whole chars
+                    stringLen = length - 16;    // only what the count holds is sent
+                    Array.Resize(ref s, stringLen);
                 }
                 else
                 {
@@ -629,7 +632,7 @@ namespace selviZa
                     {
                         resl = (null == NotesCache[j].Text) ? 16 : 16 + e.GetByteCount(NotesCache[j].Text);
                         if (resl > 65535)		// cutoff string IN BYTES NOT CHAR ONES
-                            resl = 65535;		// to avoid bad count on notes 16384+
+                            resl = 65534;		// to avoid bad count on notes 16384+; even, for whole chars
                         WriteUint16(fs, resl);
                         WriteUint16(fs, NotesCache[j].FileNumber);
                         fs.WriteByte(NotesCache[j].Id1);
@@ -647,6 +650,7 @@ namespace selviZa
                         {
                             b = new byte[resl - 16];
                             b = e.GetBytes(NotesCache[j].Text);
+                            Array.Resize(ref b, resl - 16);	// only what the count holds is written
                             if (1 == (1 & NotesCache[j].SecurityFlag))
                             {
                                 int encLen = (int)mirolixBlowfish.GetOutputLength(resl - 16);

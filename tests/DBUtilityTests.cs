@@ -73,6 +73,7 @@ namespace selviZa.Tests
         {
             using (TestDB db = ThreeNotes())
             {
+                db.Save(0, new string('x', 32767));     // past the 16-bit record count
                 Assert.True(db.Main.FileManager.CheckBackupDir());
                 string backupfn = Backup(db);
                 Assert.Equal(Path.GetFullPath(db.BackupDir), Path.GetFullPath(Path.GetDirectoryName(backupfn.Replace('\\', '/'))));

@@ -117,6 +117,8 @@ namespace selviZa.Tests
                 string device = MakeDevice(db);
                 db.Save(0, "one");
                 db.Save(0, "two");
+                db.Save(0, new string('x', 32767));     // past the 16-bit record count
+                db.Save(0, "four");
                 Register(db);
                 CopyToDevice(db);
 
@@ -125,13 +127,15 @@ namespace selviZa.Tests
                 Assert.Contains("<HOSTNAME>" + SystemInformation.ComputerName + "</HOSTNAME>", page);
                 Assert.Contains("<SYNCDRIVE>" + db.Main.FileManager.DBDir + "</SYNCDRIVE>", page);
                 Assert.Contains("<REBUILD>1</REBUILD>", page);
-                Assert.Contains("<NUMNOTES>2</NUMNOTES>", page);
+                Assert.Contains("<NUMNOTES>4</NUMNOTES>", page);
 
                 mirolixDeviceManager man = db.Main.GetDeviceList();
                 man.SetFileManager(db.Main.FileManager);
                 selviZaNote note = null;
                 man.GetNote(2, ref note, Serial, db.Main.GetDevDBPath(0));
                 Assert.Equal("two", note.Text);
+                man.GetNote(4, ref note, Serial, db.Main.GetDevDBPath(0));
+                Assert.Equal("four", note.Text);
                 db.Main.CloseDeviceManager();
                 Assert.Equal(1, db.Main.Indexes[0].SyncStatus);
                 Assert.True(0 < db.Main.PageZero.SyncInfo[0].LastSync);

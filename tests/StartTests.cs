@@ -50,6 +50,13 @@ namespace selviZa.Tests
                 string plain = Encoding.Unicode.GetString(Encoding.Unicode.GetBytes("milk"));
                 Assert.DoesNotContain(plain, Encoding.Unicode.GetString(raw));
                 Assert.DoesNotContain(plain, Encoding.Unicode.GetString(raw, 1, raw.Length - 1));
+
+                // a note past the 16-bit record count is cut to it, and the note after it still reads
+                db.Save(0, new string('x', 32767));
+                db.Save(0, "After");
+                db.Start();
+                Assert.Equal(new string('x', 32759), db.Main.GetText(3));
+                Assert.Equal("After", db.Main.GetText(4));
             }
         }
 
