@@ -111,17 +111,27 @@ namespace selviZa.Tests
             }
         }
 
+        /// <summary>
+        /// Defines the tags home, work and urgent, and opens the tags window on a note tagged home
+        /// and urgent.
+        /// </summary>
+        static TagsList OpenTags(TestDB db)
+        {
+            db.Main.AddTagName("home");
+            db.Main.AddTagName("work");
+            db.Main.AddTagName("urgent");
+            TagsList tlist = new TagsList();
+            tlist.SetTagsData(5, db.Main);
+            tlist.Show();
+            return tlist;
+        }
+
         [Fact]
         public void TagsListOpensWithTheDefinedTagsAndKeepsTheNotesOnesWhenClosed()
         {
             using (TestDB db = new TestDB())
             {
-                db.Main.AddTagName("home");
-                db.Main.AddTagName("work");
-                db.Main.AddTagName("urgent");
-                TagsList tlist = new TagsList();
-                tlist.SetTagsData(5, db.Main);
-                tlist.Show();
+                TagsList tlist = OpenTags(db);
 
                 Assert.Equal(new[] { "home", "work", "urgent" }, tlist.checkedListBox1.Items.Cast<string>());
                 Assert.Equal(new[] { 0, 2 }, tlist.checkedListBox1.CheckedIndices.Cast<int>());
@@ -155,12 +165,7 @@ namespace selviZa.Tests
         {
             using (TestDB db = new TestDB())
             {
-                db.Main.AddTagName("home");
-                db.Main.AddTagName("work");
-                db.Main.AddTagName("urgent");
-                TagsList tlist = new TagsList();
-                tlist.SetTagsData(5, db.Main);
-                tlist.Show();
+                TagsList tlist = OpenTags(db);
 
                 // a check the user sets survives the rebuild after a rename
                 tlist.checkedListBox1.SetItemChecked(1, true);
