@@ -162,6 +162,9 @@ namespace selviZa
 			this.checkedListBox1.KeyDown +=
 				new System.Windows.Forms.KeyEventHandler(
 					this.checkedListBox1_KeyDown);
+			this.checkedListBox1.ItemCheck +=
+				new System.Windows.Forms.ItemCheckEventHandler(
+					this.checkedListBox1_ItemCheck);
 			// 
 			// TagsList
 			// 

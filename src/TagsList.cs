@@ -1,6 +1,6 @@
 /*
  * Shows every defined label in a checked list box and checks the ones whose bit is set in a 16-bit
- * mask, then rebuilds that mask from the check marks before each refill and when the window closes.
+ * mask, keeps that mask current as the check marks change and rebuilds it when the window closes.
  * SetTagsData fills the list and activation refills it, both from the main object's PageZero label
  * order (TagNumbers) and names (TagsArray). Adding, renaming, deleting and
  * keyboard reordering all edit that shared PageZero data, then store it through WritePageZero,
@@ -113,9 +113,20 @@ namespace selviZa
             }
         }
 
+        /// <summary>
+        /// Keeps the mask current with each check mark, so every refill of the list shows the
+        /// user's marks; list index i maps to TagNumbers[i], as UpdateTagsList builds it.
+        /// </summary>
+        private void checkedListBox1_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            ushort bit = (ushort)(1 << NotesMain.PageZero.TagNumbers[e.Index]);
+
+            this.Tags = (CheckState.Checked == e.NewValue) ? (ushort)(this.Tags | bit)
+                                                           : (ushort)(this.Tags & ~bit);
+        }
+
         private void TagsList_Activated(object sender, EventArgs e)
         {
-            this.SaveTagsList();
             this.UpdateTagsList();
         }
 
@@ -150,7 +161,6 @@ namespace selviZa
                 // The list is refreshed and stored only when AddTagName returns true.
                 if (NotesMain.AddTagName(tdialog.TextVal.Trim()))
                 {
-                    SaveTagsList();
                     UpdateTagsList();
                     WritePageZero();
                 }
@@ -182,7 +192,6 @@ namespace selviZa
                 {
                     // Renames in place by label number, so any mask bit already set for this label
                     // still refers to it; TagSyncStat is then reset to 0 before storing.
-                    this.SaveTagsList();
                     NotesMain.PageZero.TagsArray[tagids] = tdialog.TextVal.Trim();
                     this.UpdateTagsList();
 
@@ -216,7 +225,6 @@ namespace selviZa
 
             // Passes the list position, not the label number; on false, nothing is refreshed or
             // written.
-            SaveTagsList();
             if (!NotesMain.DeleteTagEntry(index))
             {
                 return;
@@ -274,7 +282,6 @@ namespace selviZa
             {
                 int tsint;
 
-                SaveTagsList();
                 tsint = NotesMain.PageZero.TagNumbers[index];
                 NotesMain.PageZero.TagNumbers[index] = NotesMain.PageZero.TagNumbers[index - 1];
                 NotesMain.PageZero.TagNumbers[index - 1] = tsint;
@@ -302,7 +309,6 @@ namespace selviZa
 
                 if (0 < NotesMain.PageZero.TagsArray[tsint].Length)
                 {
-                    SaveTagsList();
                     NotesMain.PageZero.TagNumbers[index + 1] = NotesMain.PageZero.TagNumbers[index];
                     NotesMain.PageZero.TagNumbers[index] = tsint;
 
