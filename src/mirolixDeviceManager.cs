@@ -556,7 +556,7 @@ namespace selviZa{
 						ReadFile(ser, path, filename, out buff, roff);
 					} catch (SystemException) {
 						for (int i = 0; i < NumberOfCacheEntries; i++){
-							NotesCache[i].FileNumber = 0; // nothing loaded
+							NotesCache[i].Reset(); // nothing loaded
 						}
 						throw;
 					}
