@@ -131,7 +131,7 @@ namespace selviZa
             {
                 NotesMain.DisplayError(Properties.Resources.ErrSavedDBNotExists);
             }
-            else if (Ask(Properties.Resources.MsgGetbackSavedDB, Properties.Resources.TitleGetbaclSavedDB))
+            else if (Ask(Properties.Resources.MsgGetbackSavedDB, Properties.Resources.TitleGetbackSavedDB))
             {
                 FileManager.GetbackSavedDB();
                 MainList.InitializeDB();

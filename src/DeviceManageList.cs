@@ -231,7 +231,7 @@ namespace selviZa
                     devname = NotesMain.PageZero.SyncInfo[indx].DeviceName;
                     string devser = NotesMain.PageZero.SyncInfo[indx].DeviceSerial;
 
-                    msg = String.Format(Properties.Resources.MsgSynDB, driveletter, devname, devser);
+                    msg = String.Format(Properties.Resources.MsgSyncDB, driveletter, devname, devser);
                     if (DialogResult.OK != MessageBox.Show(msg, Properties.Resources.TitleSync, MessageBoxButtons.OKCancel,
                         MessageBoxIcon.Question))
                     {

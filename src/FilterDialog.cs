@@ -1,7 +1,7 @@
 /*
  * Sets PageZero.Filter: which tags (all, none, or the chosen tag bits), the last update from and
  * to, the note numbers from and to, and a text the title holds. OK stores the filter, bounded by
- * RegurateFilter, and refills the main list, which shows FilterStatus in its status bar.
+ * RegulateFilter, and refills the main list, which shows FilterStatus in its status bar.
  */
 using System;
 using System.Windows.Forms;
@@ -45,7 +45,7 @@ namespace selviZa
             f.FileLow = (int)numericLow.Value;
             f.FileHigh = (int)numericHigh.Value;
             f.Title = textTitle.Text;
-            NotesMain.PageZero.RegurateFilter(ref f);
+            NotesMain.PageZero.RegulateFilter(ref f);
             NotesMain.PageZero.Filter = f;
         }
 

@@ -1,6 +1,6 @@
 /*
  * Edits one note: its text, colour and tags. The note keeps its paragraphs as
- * selviZaMain.ParagaphSeparator, which the text box shows as line breaks. Save stores the note
+ * selviZaMain.ParagraphSeparator, which the text box shows as line breaks. Save stores the note
  * through selviZaMain.SaveNote and refreshes the main list; a new note gets its file number on its
  * first save. Closing with unsaved changes asks whether to save them. Form1 keeps every open
  * editor, so that a deleted tag leaves their notes too.
@@ -33,7 +33,7 @@ namespace selviZa
             NotesMain = nmain;
             if (0 < filenum)
             {
-                textBox1.Text = NotesMain.GetText(filenum).Replace(NotesMain.ParagaphSeparator, "\r\n");
+                textBox1.Text = NotesMain.GetText(filenum).Replace(NotesMain.ParagraphSeparator, "\r\n");
                 Note = (selviZaNote)NotesMain.ReadNote().Clone();
             }
             else
@@ -54,7 +54,7 @@ namespace selviZa
 
         internal void Save()
         {
-            Note.Text = textBox1.Text.Replace("\r\n", "\n").Replace("\n", NotesMain.ParagaphSeparator);
+            Note.Text = textBox1.Text.Replace("\r\n", "\n").Replace("\n", NotesMain.ParagraphSeparator);
             Note.Color = (byte)comboBoxColor.SelectedIndex;
             NotesMain.SaveNote(Note, true);
             Note.FileNumber = NotesMain.ReadNote().FileNumber;

@@ -110,7 +110,7 @@ namespace selviZa{
 			return false;
 		} // end of CheckDeviceSerial
 		
-		public bool ReadFile(string ser, string path, string filename, out string buff, int saba){
+		public bool ReadFile(string ser, string path, string filename, out string buff, int extraSize){
 			int rc, rc_free;
 			bool exist=false;
 			string msg="";
@@ -139,7 +139,7 @@ namespace selviZa{
 				} else {
 
 					fileInfo = (CONADefinitions.CONADefinitions.CONAPI_FILE_INFO) Marshal.PtrToStructure(pfileInfo, typeof(CONADefinitions.CONADefinitions.CONAPI_FILE_INFO));
-					int size = fileInfo.iFileSize + saba;
+					int size = fileInfo.iFileSize + extraSize;
 					IntPtr pFilebuff = Marshal.AllocHGlobal(size);
 					rc = CONAFileSystem.CONAFileSystem.CONAReadFile(fsHandle, pfileInfo, ref pFilebuff, size, path);
 					if (rc != 0){
@@ -171,7 +171,7 @@ namespace selviZa{
 			return exist;
 		} // end of ReadFile
 
-		public bool ReadFile(string ser, string path, string filename, out byte[] buff, int saba){
+		public bool ReadFile(string ser, string path, string filename, out byte[] buff, int extraSize){
 			int rc, rc_free;
 			bool exist=false;
 			string msg="";
@@ -200,7 +200,7 @@ namespace selviZa{
 				} else {
 
 					fileInfo = (CONADefinitions.CONADefinitions.CONAPI_FILE_INFO) Marshal.PtrToStructure(pfileInfo, typeof(CONADefinitions.CONADefinitions.CONAPI_FILE_INFO));
-					int size = fileInfo.iFileSize + saba;
+					int size = fileInfo.iFileSize + extraSize;
 					IntPtr pFilebuff = Marshal.AllocHGlobal(size);
 					rc = CONAFileSystem.CONAFileSystem.CONAReadFile(fsHandle, pfileInfo, ref pFilebuff, size, path);
 					if (rc != 0){

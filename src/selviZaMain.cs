@@ -32,7 +32,7 @@ namespace selviZa
         public List<IndexStruct>        Indexes;
         private selviZaNote            Note;               // for screen
         private int                     FileNumber;         // for screen
-        public string                   ParagaphSeparator;  // wstring compare
+        public string                   ParagraphSeparator;  // wstring compare
         public List<selviZaNote>       UndoBuffer;
         public mirolixDeviceManager         DeviceManager;      // add device only
         public string                   DevSerial;          // add device only
@@ -54,7 +54,7 @@ namespace selviZa
             Indexes = new List<IndexStruct>();
             UndoBuffer = new List<selviZaNote>();
             byte[] EncInit = {0x29, 0x20};   // paragraph separator U+2029
-            ParagaphSeparator = Encoding.Unicode.GetString(EncInit);
+            ParagraphSeparator = Encoding.Unicode.GetString(EncInit);
             PageZero = new selviZaPageZero();
             SyncAddNotes = new List<selviZaNote>();
             BlowfishInit();
@@ -149,7 +149,7 @@ namespace selviZa
                     }
                 }
             }
-        } // ParceInt()
+        } // ParseInt()
 
         public static long DateTime2Epoch(DateTime dt)
         {
@@ -366,7 +366,7 @@ namespace selviZa
 
         private string GetTitle(string text)
         {
-            int cr_indx = text.IndexOf(ParagaphSeparator);
+            int cr_indx = text.IndexOf(ParagraphSeparator);
             int str_len = text.Length;
             // also check the length of the text
             if(0 > cr_indx && str_len <= 50)
@@ -451,12 +451,12 @@ namespace selviZa
                     istruct.Tag = (UInt16)(istruct.Tag & tag_mask);
                     istruct.SyncStatus = 0;             // always on while host
                     Indexes[cntIndx] = istruct;
-                    DeleteTgaEntryFromFile(Indexes[cntIndx].FileNumber, tag_mask);
+                    DeleteTagEntryFromFile(Indexes[cntIndx].FileNumber, tag_mask);
                 }
             } // for every indexes
         } // DeleteTagEntryFromIndex()
 
-        private void DeleteTgaEntryFromFile(int filenum, UInt16 tagmask)
+        private void DeleteTagEntryFromFile(int filenum, UInt16 tagmask)
         {
             if(0 < filenum)
             {
@@ -465,7 +465,7 @@ namespace selviZa
                 Note.SyncStatus = 0;
                 FileManager.PutNote();
             }
-        } // DeleteTgaEntryFromFile()
+        } // DeleteTagEntryFromFile()
 
         /******************************************************
          * delete tag entry

@@ -326,7 +326,7 @@ namespace selviZa
                 }
             }
 
-            RegurateFilter(ref Filter);
+            RegulateFilter(ref Filter);
 
             ParseInt(ref MaxFileNumber, buff, KNumNotesStart, KNumNotesEnd);
         }
@@ -506,7 +506,7 @@ namespace selviZa
             f.Title      = "";
         }
 
-        public void RegurateFilter(ref FilterStruct f)
+        public void RegulateFilter(ref FilterStruct f)
         {
             long    defFrom, defTo;
 

@@ -289,9 +289,9 @@ namespace selviZa.Properties {
             }
         }
         
-        internal static string MsgSynDB {
+        internal static string MsgSyncDB {
             get {
-                return ResourceManager.GetString("MsgSynDB", resourceCulture);
+                return ResourceManager.GetString("MsgSyncDB", resourceCulture);
             }
         }
         
@@ -368,9 +368,9 @@ namespace selviZa.Properties {
             }
         }
         
-        internal static string TitleGetbaclSavedDB {
+        internal static string TitleGetbackSavedDB {
             get {
-                return ResourceManager.GetString("TitleGetbaclSavedDB", resourceCulture);
+                return ResourceManager.GetString("TitleGetbackSavedDB", resourceCulture);
             }
         }
         
