@@ -204,7 +204,7 @@ namespace selviZa
          *************************************************/
         public bool CheckFilter( int item )
         {
-            if( 0x18 != Indexes[item].Id2 )
+            if( selviZaNote.KIdLive != Indexes[item].Id2 )
             {
                 return false;
             }
@@ -1587,7 +1587,7 @@ namespace selviZa
                 }
                 else if(d_is_win == true)
                 {
-                    if(0x19 == Indexes[indx].Id2 && 0x18 == d_nt.Id2)
+                    if(selviZaNote.KIdDeleted == Indexes[indx].Id2 && selviZaNote.KIdLive == d_nt.Id2)
                     {
                         DevSyncStatics.DevDel = DevSyncStatics.DevDel + 1;
                     }
@@ -1598,7 +1598,7 @@ namespace selviZa
                 }
                 else if(h_is_win == true)
                 {
-                    if(0x19 == d_nt.Id2 && 0x18 == Indexes[indx].Id2)
+                    if(selviZaNote.KIdDeleted == d_nt.Id2 && selviZaNote.KIdLive == Indexes[indx].Id2)
                     {
                         DevSyncStatics.HostDel = DevSyncStatics.HostDel + 1;
                     }

@@ -347,7 +347,7 @@ namespace selviZa
             sb.Append(KSyncStatStart + TagSyncStat + KSyncStatEnd);
             int     i;
             for (i = 0; i < TagsArray.Count; i++) {
-                sb.Append(KItemStart + "<ID>" + TagNumbers[i] + KIdEnd);
+                sb.Append(KItemStart + KIdStart + TagNumbers[i] + KIdEnd);
                 sb.Append(KNameStart + TagsArray[i] + KNameEnd + KItemEnd);
             }
             sb.Append(KTagEnd);

@@ -86,16 +86,16 @@ namespace selviZa {
 			lvDev.Items.Add(SetLVI(DevNote));
 			rtbWin.Text = WinNote.Text;
 			rtbDev.Text = DevNote.Text;
-			// A side whose Id2 is 25 is shown as deleted. A deletion on either side disables both
-			// duplicate buttons, leaving only the two choose actions.
-			if (25 == WinNote.Id2)
+			// A deletion on either side disables both duplicate buttons, leaving only the two choose
+			// actions.
+			if (selviZaNote.KIdDeleted == WinNote.Id2)
 			{
 				lbWin.Text = "PC Data (Deleted)";
 				bDevDup.Enabled = false;
 				bWinDup.Enabled = false;
 				rtbWin.BackColor = System.Drawing.Color.LightGray;
 			}
-			if (25 == DevNote.Id2)
+			if (selviZaNote.KIdDeleted == DevNote.Id2)
 			{
 				lbDev.Text = "Device Data (Deleted)";
 				bWinDup.Enabled = false;
