@@ -88,7 +88,7 @@ namespace selviZa
 
                 // For example, with tagnum 3 and Tags 0x000A, 1<<3 is 8 and 8 & 10 is 8, so the
                 // item is added checked.
-                chkstat = (((1 << tagnum) & this.Tags) != 0) ? true : false;
+                chkstat = ((1 << tagnum) & this.Tags) != 0;
                 this.checkedListBox1.Items.Add(NotesMain.PageZero.TagsArray[tagnum],
                                                chkstat);
             }
@@ -205,10 +205,6 @@ namespace selviZa
         {
             DialogResult dresult;
             int index;
-            MessageBoxButtons bstyle = MessageBoxButtons.OKCancel;
-            MessageBoxIcon iconstyle = MessageBoxIcon.Question;
-            string msg = Resources.MsgDeleteTag;
-            string title = Resources.TitleDeleteTag;
 
             index = checkedListBox1.SelectedIndex;
 
@@ -217,7 +213,8 @@ namespace selviZa
                 return;
            }
 
-            dresult = MessageBox.Show(msg, title, bstyle, iconstyle);
+            dresult = MessageBox.Show(Resources.MsgDeleteTag, Resources.TitleDeleteTag,
+                                      MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
             if (DialogResult.OK != dresult)
             {
                 return;

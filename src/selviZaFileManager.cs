@@ -73,8 +73,7 @@ namespace selviZa
         {
             Encoding e = System.Text.Encoding.Unicode;
             int n = e.GetByteCount(s);
-            byte[] b = new byte[n];
-            b = e.GetBytes(s);
+            byte[] b = e.GetBytes(s);
             FileInfo fi;
             FileStream f = null;
             try
@@ -309,7 +308,7 @@ namespace selviZa
             for (int i = 3; i >= 0; i--)
             {
                 val <<= 8;
-                val += (uint)buff[indx + i];
+                val += buff[indx + i];
             }
             indx += 4;
             return val;
@@ -341,7 +340,7 @@ namespace selviZa
             for (int i = 3; i >= 0; i--)
             {
                 val <<= 8;
-                val += (uint)b[i];
+                val += b[i];
             }
             return val;
         }
@@ -416,7 +415,6 @@ namespace selviZa
                     if (null != NotesCache[i].Text)
                     {
                         encLen = e.GetByteCount(NotesCache[i].Text);
-                        b = new byte[encLen];
                         b = e.GetBytes(NotesCache[i].Text);
                         length = 16 + encLen;		// fixed + variable parts
                         if (length > 65535)		// cutoff string IN BYTES NOT CHAR ONES
@@ -497,7 +495,6 @@ namespace selviZa
                 if (null != notes[i].Text)
                 {
                     stringLen = e.GetByteCount(notes[i].Text);
-                    s = new byte[stringLen];
                     s = e.GetBytes(notes[i].Text);
                     length = 16 + stringLen;
                     if (length > 65535)     // cutoff string IN BYTES NOT CHAR ONES
@@ -614,8 +611,7 @@ namespace selviZa
                 int resl;
                 ReadPageZero(out r, false);
                 resl = e.GetByteCount(r);
-                byte[] b = new byte[resl];
-                b = e.GetBytes(r);
+                byte[] b = e.GetBytes(r);
                 WriteUint16(fs, resl);
                 fs.Write(b, 0, resl);
                 //next, all the notes up to last record
@@ -648,7 +644,6 @@ namespace selviZa
                         fs.WriteByte(NotesCache[j].NumberOfLinkInformation);
                         if (null != NotesCache[j].Text)
                         {
-                            b = new byte[resl - 16];
                             b = e.GetBytes(NotesCache[j].Text);
                             Array.Resize(ref b, resl - 16);	// only what the count holds is written
                             if (1 == (1 & NotesCache[j].SecurityFlag))

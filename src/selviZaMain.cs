@@ -155,8 +155,7 @@ namespace selviZa
         {
             DateTime Epoch = new DateTime(1970, 1, 1);
             TimeSpan SpanEpoch = dt.Subtract(Epoch);    // dt have to be UTC
-            double d = SpanEpoch.TotalSeconds;
-            return (long)d;
+            return (long)SpanEpoch.TotalSeconds;
         } // DateTime2Epoch()
 
         public static DateTime Epoch2DateTime(long epoch)
@@ -989,9 +988,7 @@ namespace selviZa
             temp_buff.Append(KSelviZaEnd);                   // KSelviZaEnd
 
             Encoding DBEncoding = Encoding.Unicode;
-            int temp_buff_len = DBEncoding.GetByteCount(temp_buff.ToString());
-            byte[] out_buff = new byte[temp_buff_len];
-            out_buff = DBEncoding.GetBytes(temp_buff.ToString());
+            byte[] out_buff = DBEncoding.GetBytes(temp_buff.ToString());
             DeviceManager.WriteFile(ser, devpath, "selviZa.lk", out_buff);
         } // WriteLockFile()
         
@@ -1101,9 +1098,7 @@ namespace selviZa
             DevPageZero.DevSyncMask   = DevSyncMask;
             string out_buff = DevPageZero.GetPageZero();
             Encoding DBEncoding = Encoding.Unicode;
-            int temp_buff_len = DBEncoding.GetByteCount(out_buff);
-            byte[] out_buff_bin = new byte[temp_buff_len];
-            out_buff_bin = DBEncoding.GetBytes(out_buff);
+            byte[] out_buff_bin = DBEncoding.GetBytes(out_buff);
             try
             {
                 DeviceManager.WriteFile(ser, DevTargetPath, "ptsne00000.db", out_buff_bin);
@@ -1495,7 +1490,7 @@ namespace selviZa
             else    // (d_is_empty == false && h_is_empty == false)
             {
                 UInt32 key;
-                if( ( (key=(UInt32)d_nt.LastUpdate)   != Indexes[indx].LastUpdate    ||
+                if( ( (key=d_nt.LastUpdate)   != Indexes[indx].LastUpdate    ||
                       d_nt.Color        != Indexes[indx].Color                       ||
                       d_nt.Id2          != Indexes[indx].Id2                         ||
                       d_nt.Tag          != Indexes[indx].Tag                         ||

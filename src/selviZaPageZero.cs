@@ -120,7 +120,7 @@ namespace selviZa
                 return;
             }
 
-            RebuildRequest = (0 <= buff.IndexOf(KRebuildStart, StringComparison.CurrentCultureIgnoreCase)) ? true : false;
+            RebuildRequest = 0 <= buff.IndexOf(KRebuildStart, StringComparison.CurrentCultureIgnoreCase);
 
             ParseLong   (ref DBTimestamp, buff, KDBTimeStart,   KDBTimeEnd);
 

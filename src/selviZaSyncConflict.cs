@@ -109,12 +109,10 @@ namespace selviZa {
 		{
 			// note.Color indexes imageList1, so 0 through 4 give the White, Red, Blue, Yellow and
 			// Green icons.
-			ListViewItem lvi = new ListViewItem("", (int)note.Color);
+			ListViewItem lvi = new ListViewItem("", note.Color);
 			// X2 pads to two hex digits, so a Tag of 10 gives "0x0A".
-			string str = string.Format("0x{0:X2}", note.Tag);
-			lvi.SubItems.Add(str);
-			string last = selviZaMain.Epoch2DateTime(note.LastUpdate).ToLocalTime().ToString();
-			lvi.SubItems.Add(last);
+			lvi.SubItems.Add(string.Format("0x{0:X2}", note.Tag));
+			lvi.SubItems.Add(selviZaMain.Epoch2DateTime(note.LastUpdate).ToLocalTime().ToString());
 			return lvi;
 		}
 
