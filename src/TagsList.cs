@@ -86,8 +86,6 @@ namespace selviZa
                     return;
                 }
 
-                // For example, with tagnum 3 and Tags 0x000A, 1<<3 is 8 and 8 & 10 is 8, so the
-                // item is added checked.
                 chkstat = ((1 << tagnum) & this.Tags) != 0;
                 this.checkedListBox1.Items.Add(NotesMain.PageZero.TagsArray[tagnum],
                                                chkstat);

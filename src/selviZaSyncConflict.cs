@@ -110,7 +110,6 @@ namespace selviZa {
 			// note.Color indexes imageList1, so 0 through 4 give the White, Red, Blue, Yellow and
 			// Green icons.
 			ListViewItem lvi = new ListViewItem("", note.Color);
-			// X2 pads to two hex digits, so a Tag of 10 gives "0x0A".
 			lvi.SubItems.Add(string.Format("0x{0:X2}", note.Tag));
 			lvi.SubItems.Add(selviZaMain.Epoch2DateTime(note.LastUpdate).ToLocalTime().ToString());
 			return lvi;
